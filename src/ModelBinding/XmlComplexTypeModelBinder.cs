@@ -1,0 +1,77 @@
+using VelraTro.Security.ModelBinding;
+using Microsoft.Extensions.Logging;
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
+using ValueTupleEncodingBinary = System.ValueTuple<string, byte[]>;
+
+namespace VelraTro.Security.Hardware.MiniGps.ModelBinding
+{
+    /// <summary>
+    /// Binds an incoming XML body to the parameter's type with XmlSerializer.
+    /// </summary>
+    public class XmlComplexTypeModelBinder : ComplexTypeModelBinder
+    {
+        /// <summary>
+        /// DTDs are refused and no resolver is set, so no external entity is loaded while parsing.
+        /// </summary>
+        private static readonly XmlReaderSettings SafeReaderSettings = new XmlReaderSettings
+        {
+            DtdProcessing = DtdProcessing.Prohibit,
+            XmlResolver = null
+        };
+
+        private readonly ParameterInfo _parameterInfo;
+        private readonly XmlSerializer _serializer;
+        private readonly ILogger _logger;
+
+        public XmlComplexTypeModelBinder(ParameterInfo parameterInfo, ILoggerFactory loggerFactory) : base(parameterInfo, null)
+        {
+            _parameterInfo = parameterInfo;
+            // Building the serializer is costly, so it is done once per binder.
+            _serializer = new XmlSerializer(_parameterInfo.ParameterType);
+            _logger = loggerFactory.CreateLogger<XmlComplexTypeModelBinder>();
+        }
+
+        public override System.Threading.Tasks.Task<ModelBindingResult> BindModelAsync(string content)
+        {
+            try
+            {
+                object t = default;
+                using (var stm = new MemoryStream(Encoding.UTF8.GetBytes(content)))
+                {
+                    // Content is re-encoded as UTF-8; an XML declaration naming another encoding
+                    // can make this fail.
+                    t = _serializer.Deserialize(XmlReader.Create(stm, SafeReaderSettings));
+                }
+                return System.Threading.Tasks.Task.FromResult(ModelBindingResult.Success(t));
+            }
+            catch (Exception)
+            {
+                return System.Threading.Tasks.Task.FromResult(ModelBindingResult.Failed());
+            }
+        }
+
+        public override System.Threading.Tasks.Task<ModelBindingResult> BindModelAsync(Stream stream, Encoding encoding)
+        {
+            try
+            {
+                // The reader finds the encoding from the stream itself, so the encoding argument
+                // is not used.
+                return System.Threading.Tasks.Task.FromResult(ModelBindingResult.Success(_serializer.Deserialize(XmlReader.Create(stream, SafeReaderSettings))));
+            }
+            catch (Exception)
+            {
+                return System.Threading.Tasks.Task.FromResult(ModelBindingResult.Failed());
+            }
+        }
+
+        public override ValueTupleEncodingBinary ConvertStream(byte[] buffer, Encoding encoding)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}
