@@ -41,10 +41,10 @@ namespace VelraTro.Security.Hardware.MiniGps.ModelBinding
             try
             {
                 object t = default;
-                using (var stm = new MemoryStream(Encoding.UTF8.GetBytes(content)))
+                using (var stm = new StringReader(content))
                 {
-                    // Content is re-encoded as UTF-8; an XML declaration naming another encoding
-                    // can make this fail.
+                    // Content is read as text, so the encoding that its XML declaration names
+                    // does not matter.
                     t = _serializer.Deserialize(XmlReader.Create(stm, SafeReaderSettings));
                 }
                 return System.Threading.Tasks.Task.FromResult(ModelBindingResult.Success(t));
