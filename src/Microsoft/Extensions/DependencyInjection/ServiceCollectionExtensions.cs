@@ -50,6 +50,35 @@ namespace Microsoft.Extensions.DependencyInjection
 
     public static class ServiceCollectionExtensions
     {
+        /// <summary>
+        /// The name of the HttpClient, with its retry policy, that talks to the MiniGps web API.
+        /// </summary>
+        internal const string HttpClientName = "MiniGps";
+
+        /// <summary>
+        /// Each type is one singleton, so the hardware service resolved by the host is the one
+        /// that the subscriber hands readings to.
+        /// </summary>
+        public static IServiceCollection AddMiniGps(this IServiceCollection services)
+        {
+            foreach (var type in ThisTypes())
+            {
+                services.TryAddSingleton(type);
+                foreach (var serviceType in type.GetInterfaces().Where(t => t == HardwareServiceType || !t.Implemented<IDependency>()))
+                {
+                    services.AddSingleton(serviceType, provider => provider.GetRequiredService(type));
+                }
+            }
+            services.TryAddSingleton<VelraTro.Security.Hardware.MiniGps.Abstractions.IModelBinderFactory, VelraTro.Security.Hardware.MiniGps.ModelBinderFactory>();
+            services.AddAutoMapper(ThisAssembly);
+            services.AddHttpClient(HttpClientName)
+                .AddPolicyHandler(Policy<HttpResponseMessage>
+                    .Handle<HttpRequestException>()
+                    .OrResult(response => httpStatusCodesWorthRetrying.Contains(response.StatusCode))
+                    .WaitAndRetryAsync(3, retry => TimeSpan.FromMilliseconds(100 * retry)));
+            return services;
+        }
+
         #region Private Properties and Methods
 
         private static Assembly _thisAssembly;
