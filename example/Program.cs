@@ -1,14 +1,17 @@
 // The host's part, and no more: registers the plug-in beside logging and a handle that prints each
-// reading, then pushes a body from standard input to it.
+// reading, then pushes a body from standard input to it or pulls readings from the MiniGps web API.
 using System;
+using System.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using System.Threading.Tasks;
+using VelraTro.CAP;
 using VelraTro.Security;
 using VelraTro.Security.Model;
 
 using (var provider = new ServiceCollection()
     .AddLogging(builder => builder.AddConsole())
+    .AddSingleton<ICapPublisher, CapPublisher>()
     .AddSingleton<IFuelCnsmHandle, ConsoleFuelCnsmHandle>()
     .AddMiniGps()
     .BuildServiceProvider())
@@ -19,8 +22,11 @@ using (var provider = new ServiceCollection()
         case "push":
             Console.WriteLine(await service.RealtimeAsync(Console.OpenStandardInput(), Console.InputEncoding));
             break;
+        case "pull" when args.Length > 4:
+            Console.WriteLine(await service.PullDataAsync(new PullDataRequest { EndPoint = new Uri(args[1]), UserName = args[2], Password = args[3], Channels = args.Skip(4).ToArray() }));
+            break;
         default:
-            Console.Error.WriteLine("usage: push < reading.xml");
+            Console.Error.WriteLine("usage: push < reading.xml | pull <endpoint> <user> <password> <deviceid>...");
             return 1;
     }
 }

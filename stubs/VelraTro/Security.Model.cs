@@ -1,6 +1,12 @@
 // Stands in for the VelraTro platform: the readings, the pull request and the provider request base.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
 
 namespace VelraTro.Security.Model
 {
@@ -80,5 +86,28 @@ namespace VelraTro.Security.Model
         public string Password { get; set; }
 
         public IEnumerable<string> Channels { get; set; }
+    }
+
+    public static class HttpClientExtensions
+    {
+        /// <summary>
+        /// Posts the request to its end point and path: the [Query] properties that have a value go in
+        /// the query string, the rest as JSON without nulls; the answer's JSON is read into TResponse.
+        /// </summary>
+        public static async Task<TResponse> SendAsync<TResponse>(this HttpClient client, RequestBase request)
+        {
+            var post = request.GetType().GetCustomAttribute<PostRequestAttribute>();
+            var query = request.GetType().GetProperties()
+                .Select(p => (p.GetCustomAttribute<QueryAttribute>()?.Name, Value: p.GetValue(request)))
+                .Where(q => q.Name != null && q.Value != null)
+                .Select(q => q.Name + "=" + Uri.EscapeDataString(q.Value.ToString()));
+            var uri = request.EndPointBaseUri.ToString().TrimEnd('/') + post.Path + "?" + string.Join("&", query);
+            var body = JsonConvert.SerializeObject(request, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
+            using (var response = await client.PostAsync(uri, new StringContent(body, Encoding.UTF8, post.ContentType)))
+            {
+                response.EnsureSuccessStatusCode();
+                return JsonConvert.DeserializeObject<TResponse>(await response.Content.ReadAsStringAsync());
+            }
+        }
     }
 }

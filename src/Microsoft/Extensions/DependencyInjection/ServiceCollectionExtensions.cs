@@ -51,11 +51,6 @@ namespace Microsoft.Extensions.DependencyInjection
     public static class ServiceCollectionExtensions
     {
         /// <summary>
-        /// The name of the HttpClient, with its retry policy, that talks to the MiniGps web API.
-        /// </summary>
-        internal const string HttpClientName = "MiniGps";
-
-        /// <summary>
         /// Each type is one singleton, so the hardware service resolved by the host is the one
         /// that the subscriber hands readings to.
         /// </summary>
@@ -71,7 +66,7 @@ namespace Microsoft.Extensions.DependencyInjection
             }
             services.TryAddSingleton<VelraTro.Security.Hardware.MiniGps.Abstractions.IModelBinderFactory, VelraTro.Security.Hardware.MiniGps.ModelBinderFactory>();
             services.AddAutoMapper(ThisAssembly);
-            services.AddHttpClient(HttpClientName)
+            services.AddHttpClient(FuelCnsmSubscriber.HttpClientName)
                 .AddPolicyHandler(Policy<HttpResponseMessage>
                     .Handle<HttpRequestException>()
                     .OrResult(response => httpStatusCodesWorthRetrying.Contains(response.StatusCode))
