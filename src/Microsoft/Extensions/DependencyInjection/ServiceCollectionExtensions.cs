@@ -50,6 +50,8 @@ namespace Microsoft.Extensions.DependencyInjection
 
     public static class ServiceCollectionExtensions
     {
+        #region Public Methods
+
         /// <summary>
         /// Each type is one singleton, so the hardware service resolved by the host is the one
         /// that the subscriber hands readings to.
@@ -73,6 +75,8 @@ namespace Microsoft.Extensions.DependencyInjection
                     .WaitAndRetryAsync(3, retry => TimeSpan.FromMilliseconds(100 * retry)));
             return services;
         }
+
+        #endregion
 
         #region Private Properties and Methods
 
