@@ -30,10 +30,7 @@ namespace VelraTro.Security
     {
         public HardwareProducerAttribute(string producer)
         {
-            Producer = producer;
         }
-
-        public string Producer { get; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -41,10 +38,7 @@ namespace VelraTro.Security
     {
         public HardwareVersionAttribute(string version)
         {
-            Version = version;
         }
-
-        public string Version { get; }
     }
 
     /// <summary>
