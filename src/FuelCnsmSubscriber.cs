@@ -46,7 +46,7 @@ namespace VelraTro.Security.Hardware.MiniGps
                 return;
             }
 
-            var report = await client.SendAsync<FuelCnsmReponse>(new ReportOilMonthRequest { EndPointBaseUri = request.EndPoint, Token = login.Token, DeviceIds = request.Channels });
+            var report = await client.SendAsync<FuelCnsmResponse>(new ReportOilMonthRequest { EndPointBaseUri = request.EndPoint, Token = login.Token, DeviceIds = request.Channels });
             var last = await client.SendAsync<LastPositionResponse>(new LastPositionRequest { EndPointBaseUri = request.EndPoint, Token = login.Token, LastQueryPositionTime = 0, DeviceIds = request.Channels });
             foreach (var device in report.Records)
             {

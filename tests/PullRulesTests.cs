@@ -47,7 +47,7 @@ namespace VelraTro.Security.Hardware.MiniGps.Tests
             var endPoint = new Uri("http://127.0.0.1:5080/");
 
             await client.SendAsync<LoginResponse>(new LoginRequest { EndPointBaseUri = endPoint, UserName = "demo", Password = "pw" });
-            await client.SendAsync<FuelCnsmReponse>(new ReportOilMonthRequest { EndPointBaseUri = endPoint, Token = "t1", DeviceIds = new[] { "860001" } });
+            await client.SendAsync<FuelCnsmResponse>(new ReportOilMonthRequest { EndPointBaseUri = endPoint, Token = "t1", DeviceIds = new[] { "860001" } });
 
             Assert.Equal("http://127.0.0.1:5080/webapi?action=login&extend=self", handler.Requests[0].Uri);
             Assert.Equal(new[] { "offset", "password", "username" }, Keys(handler.Requests[0].Body));

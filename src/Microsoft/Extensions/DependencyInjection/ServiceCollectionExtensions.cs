@@ -37,7 +37,7 @@ namespace Microsoft.Extensions.DependencyInjection
 
             // Oil volumes are divided by 100 and run times by 3600000, converting milliseconds to
             // hours, e.g. 7200000 becomes 2.
-            CreateMap<FuelCnsmReponse.Device, FuelCnsmItem>()
+            CreateMap<FuelCnsmResponse.Device, FuelCnsmItem>()
                 .ForMember(d => d.CurrentTotalOil, opt => opt.MapFrom(s => s.CurrentTotalOil / 100))
                 .ForMember(d => d.TotalIdleOil, opt => opt.MapFrom(s => s.TotalIdleOil / 100))
                 .ForMember(d => d.TotalAcc, opt => opt.MapFrom(s => s.TotalAcc / 3600000))

@@ -7,7 +7,7 @@ namespace VelraTro.Security.Hardware.MiniGps.Response
     /// <summary>
     /// Response to the reportoilmonth action, one record per asked device in the provider's units.
     /// </summary>
-    public class FuelCnsmReponse : BaseResponse
+    public class FuelCnsmResponse : BaseResponse
     {
         [JsonProperty("records")]
         public IEnumerable<Device> Records { get; set; }
