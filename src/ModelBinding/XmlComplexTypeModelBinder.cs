@@ -4,9 +4,9 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Serialization;
-using ValueTupleEncodingBinary = System.ValueTuple<string, byte[]>;
 
 namespace VelraTro.Security.Hardware.MiniGps.ModelBinding
 {
@@ -36,40 +36,38 @@ namespace VelraTro.Security.Hardware.MiniGps.ModelBinding
             _logger = loggerFactory.CreateLogger<XmlComplexTypeModelBinder>();
         }
 
-        public override System.Threading.Tasks.Task<ModelBindingResult> BindModelAsync(string content)
+        public override Task<ModelBindingResult> BindModelAsync(string content)
         {
             try
             {
-                object t = default;
-                using (var stm = new StringReader(content))
+                using (var reader = new StringReader(content))
                 {
                     // Content is read as text, so the encoding that its XML declaration names
                     // does not matter.
-                    t = _serializer.Deserialize(XmlReader.Create(stm, SafeReaderSettings));
+                    return Task.FromResult(ModelBindingResult.Success(_serializer.Deserialize(XmlReader.Create(reader, SafeReaderSettings))));
                 }
-                return System.Threading.Tasks.Task.FromResult(ModelBindingResult.Success(t));
             }
             catch (Exception)
             {
-                return System.Threading.Tasks.Task.FromResult(ModelBindingResult.Failed());
+                return Task.FromResult(ModelBindingResult.Failed());
             }
         }
 
-        public override System.Threading.Tasks.Task<ModelBindingResult> BindModelAsync(Stream stream, Encoding encoding)
+        public override Task<ModelBindingResult> BindModelAsync(Stream stream, Encoding encoding)
         {
             try
             {
                 // The reader finds the encoding from the stream itself, so the encoding argument
                 // is not used.
-                return System.Threading.Tasks.Task.FromResult(ModelBindingResult.Success(_serializer.Deserialize(XmlReader.Create(stream, SafeReaderSettings))));
+                return Task.FromResult(ModelBindingResult.Success(_serializer.Deserialize(XmlReader.Create(stream, SafeReaderSettings))));
             }
             catch (Exception)
             {
-                return System.Threading.Tasks.Task.FromResult(ModelBindingResult.Failed());
+                return Task.FromResult(ModelBindingResult.Failed());
             }
         }
 
-        public override ValueTupleEncodingBinary ConvertStream(byte[] buffer, Encoding encoding)
+        public override (string, byte[]) ConvertStream(byte[] buffer, Encoding encoding)
         {
             throw new NotSupportedException();
         }
