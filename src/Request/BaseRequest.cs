@@ -38,9 +38,7 @@ namespace VelraTro.Security.Hardware.MiniGps.Request
             {
                 // Whole hours from the local standard offset; daylight saving is ignored, and
                 // fractions are dropped, so +5:30 is sent as 5.
-                var tz = TimeZoneInfo.Local;
-                var os = (int)tz.BaseUtcOffset.TotalHours;
-                return os;
+                return (int)TimeZoneInfo.Local.BaseUtcOffset.TotalHours;
             }
         }
 

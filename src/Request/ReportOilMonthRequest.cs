@@ -12,7 +12,7 @@ namespace VelraTro.Security.Hardware.MiniGps.Request
         /// Captured when the object is created so Year and Month always agree, even across
         /// midnight.
         /// </summary>
-        private DateTime _today = DateTime.Today;
+        private DateTime _today;
 
         public ReportOilMonthRequest() : base("reportoilmonth")
         {
